@@ -221,6 +221,7 @@ public class UIManager : EventManager
     {
 
         OnGamePauseEvent.Invoke();
+        PausePanel.SetActive(true);
         SoundManager.Instance.PlayEffect(AudioClipsSource.Instance._ButtonPressed);
         // SetUpdate(true) lets the popup animate even though the pause event has just set
         // timeScale to 0.
