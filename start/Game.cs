@@ -31,14 +31,13 @@ public static class Game
         return g;
     }
 
-    static GameObject Touchable(string name, GameObject parent = null, bool active = true, string tag = "Untagged")
+    static GameObject Collide(GameObject g)
     {
-        var g = Make(name, parent, active, tag);
         g.AddComponent<Collider>();
         return g;
     }
 
-    /// <summary>Loads the level scene at the given level and runs its first frame; returns the scene's AudioClipsSource.</summary>
+    // Returns the scene's AudioClipsSource, which a reloaded scene removes.
     public static AudioClipsSource Build(int level)
     {
         SceneManager.LoadScene("Level");
@@ -54,17 +53,12 @@ public static class Game
         gp.GamePlayLevelSetup = Enumerable.Range(1, 10).Select(l => new GamePlayLevel
         {
             Time = 115 + 10 * l,
-            Stones = Enumerable.Range(1, l < 3 ? 2 : 3).Select(s =>
-            {
-                var stone = Touchable("Stone" + s, active: false);
-                stone.AddComponent<StoneCollectingScript>();
-                return stone;
-            }).ToArray()
+            Stones = Enumerable.Range(1, 2).Select(s => Collide(Make("Stone" + s, active: false)).AddComponent<StoneCollectingScript>().gameObject).ToArray()
         }).ToArray();
 
         var ui = Make("UI").AddComponent<UIManager>();
         ui.GpManager = gp;
-        ui.Objectives = Enumerable.Range(1, 10).Select(l => $"Level {l}: collect all the stones before the time runs out").ToArray();
+        ui.Objectives = Enumerable.Range(1, 10).Select(l => "Collect the stones of level " + l).ToArray();
         ui.PlayerPower = Make("Power").AddComponent<Image>();
         ui.GameOverPanel = Make("GameOverPanel", active: false);
         ui.LevelupPanel = Make("LevelupPanel", active: false);
@@ -83,20 +77,20 @@ public static class Game
         ui.Player = Make("Player");
         ui.Player.AddComponent<Animator>();
         var player = ui.Player.AddComponent<PlayerManager>();
-        player.Man = Touchable("man", ui.Player);
-        player.Stone = Touchable("stone", ui.Player, false);
+        player.Man = Collide(Make("man", ui.Player));
+        player.Stone = Collide(Make("stone", ui.Player, false));
         player.Effects = Make("Effects", ui.Player, false);
         player.Effects.AddComponent<ParticlecollisionScript>();
 
         for (int i = 1; i <= 2; i++)
-            Touchable("Mafia" + i, tag: "Mafia").AddComponent<MafiaMemberController>();
+            Collide(Make("Mafia" + i, tag: "Mafia")).AddComponent<MafiaMemberController>();
 
         var car = Make("Car");
         car.AddComponent<splineMove>().waypoints = new[] { new Vector3(0, 0, 0), new Vector3(20, 0, 0), new Vector3(20, 0, 20), new Vector3(0, 0, 20) };
-        var traffic = Touchable("CarTrigger", car).AddComponent<TrafficAIScript>();
+        var traffic = Collide(Make("CarTrigger", car)).AddComponent<TrafficAIScript>();
         traffic.ParentObject = car;
         traffic.Tyres = Enumerable.Range(1, 4).Select(i => Make("Tyre" + i, car)).ToArray();
-        Touchable("Car2", tag: "Traffic");
+        Collide(Make("Car2", tag: "Traffic"));
 
         var vehicle = Make("Vehicle").AddComponent<VehicleSelectionHandler>();
         vehicle.textures = new[] { "Red", "Blue", "Green" }.Select(n => new Texture { name = n }).ToArray();
@@ -107,7 +101,6 @@ public static class Game
         return clips;
     }
 
-    /// <summary>Carries out one command: "wait SECONDS", "OBJECT METHOD" or "OBJECT MESSAGE OTHER".</summary>
     public static void Command(string line)
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -129,20 +122,17 @@ public static class Game
     public static string Screen()
     {
         var ui = UIManager.instance;
-        var state = $"scene {SceneManager.GetActiveScene().name} | timeScale {Time.timeScale}";
+        var state = $"scene {SceneManager.GetActiveScene().name} | timeScale {Time.timeScale} | LevelCompleted {PlayerPrefs.GetInt("LevelCompleted")}";
         if (ui == null)
-            return $"{state} | LevelCompleted {PlayerPrefs.GetInt("LevelCompleted")}";
+            return state;
         var overlay = ui.ConvertBtn.transform.GetChild(0).GetComponent<Image>();
         var music = SoundManager.Instance.GetComponent<AudioSource>();
-        var shown = new[] { ui.GameOverPanel, ui.LevelupPanel, GameObject.Find("Next"), ui.PausePanel, ui.MiniMap, ui.Timer };
-        var mafia = new[] { "Mafia1", "Mafia2" }.Where(n => GameObject.Find(n) != null);
+        var shown = new[] { "GameOverPanel", "LevelupPanel", "Next", "PausePanel", "MiniMap", "Timer", "man", "stone", "Effects", "Mafia1", "Mafia2" };
         return $"{state} | timer {ui.Timer.GetComponent<Text>().text} | power {ui.PlayerPower.fillAmount:0.0#}"
             + $" | convert {overlay.fillAmount:0.000} {(ui.ConvertBtn.GetComponent<Button>().enabled ? "ready" : "locked")}"
-            + $" | form {(ui.Player.GetComponent<PlayerManager>().Converted2Stone ? "stone" : "man")}"
-            + $" | shown {string.Join(",", shown.Where(g => g != null && g.activeInHierarchy).Select(g => g.name))}"
-            + $" | popup {ui.PausePanel.transform.GetChild(0).localScale.x:0.00} | music {music.clip?.name ?? "-"} {(music.isPlaying ? "playing" : "stopped")}"
+            + $" | shown {string.Join(",", shown.Where(n => GameObject.Find(n) != null))} | popup {ui.PausePanel.transform.GetChild(0).localScale.x:0.00}"
+            + $" | music {music.clip?.name ?? "-"} {(music.isPlaying ? "playing" : "stopped")}"
             + $" | car {GameObject.Find("Car").transform.position} tyre {GameObject.Find("Tyre1").transform.eulerAngles.x % 360}"
-            + $" | mafia {string.Join(",", mafia)} | vehicle {GameObject.Find("Model").GetComponent<Renderer>().material.mainTexture.name}"
-            + $" | LevelCompleted {PlayerPrefs.GetInt("LevelCompleted")}";
+            + $" | vehicle {GameObject.Find("Model").GetComponent<Renderer>().material.mainTexture.name}";
     }
 }

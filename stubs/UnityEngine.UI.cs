@@ -47,7 +47,7 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName)
         {
             foreach (var g in GameObject.All.ToArray())
-                if (!g.Kept)
+                if (!g.kept)
                     Object.Destroy(g);
             active.name = sceneName;
             Debug.Log("scene: " + sceneName);

@@ -2,26 +2,25 @@
 // straight between points, looping; Pause stops it until Resume.
 using UnityEngine;
 
-namespace SWS
+namespace SWS;
+
+public class splineMove : MonoBehaviour
 {
-    public class splineMove : MonoBehaviour
+    public Vector3[] waypoints;
+    public float speed = 5;
+    int next;
+    bool paused;
+
+    void Update()
     {
-        public Vector3[] waypoints;
-        public float speed = 5;
-        int next;
-        bool paused;
-
-        void Update()
-        {
-            if (paused)
-                return;
-            transform.position = Vector3.MoveTowards(transform.position, waypoints[next], speed * Time.deltaTime);
-            if ((transform.position - waypoints[next]).magnitude < 1e-4f)
-                next = (next + 1) % waypoints.Length;
-        }
-
-        public void Pause(float seconds) => paused = true;
-
-        public void Resume() => paused = false;
+        if (paused)
+            return;
+        transform.position = Vector3.MoveTowards(transform.position, waypoints[next], speed * Time.deltaTime);
+        if ((transform.position - waypoints[next]).magnitude < 1e-4f)
+            next = (next + 1) % waypoints.Length;
     }
+
+    public void Pause(float seconds) => paused = true;
+
+    public void Resume() => paused = false;
 }
