@@ -1,5 +1,4 @@
-// The start: builds the level scene as the scene would hold it, on the engine's stand-in, runs its
-// first frame, then carries out one typed command a line and prints what the screen shows.
+// The start: builds the level scene on the engine's stand-in and plays it from typed commands.
 using System;
 using System.Linq;
 using SWS;
@@ -72,7 +71,7 @@ public static class Game
         ui.Timer = Make("Timer", active: false);
         ui.Timer.AddComponent<TimerScript>().text = ui.Timer.AddComponent<Text>();
         ui.PausePanel = Make("PausePanel", active: false);
-        Make("Popup", ui.PausePanel).transform.localScale = Vector3.one * 0;
+        Make("Popup", ui.PausePanel).transform.localScale = new Vector3();
 
         ui.Player = Make("Player");
         ui.Player.AddComponent<Animator>();

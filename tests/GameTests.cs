@@ -63,7 +63,7 @@ public class GameTests
     public void StonesCountOnceForThePlayerAndTheLastWins()
     {
         Play(3, "Stone1 OnTriggerEnter man", "Stone1 OnTriggerEnter man", "Stone2 OnTriggerEnter Car2");
-        Assert.True(Shown("Stone2"));
+        Assert.True(!Shown("Stone1") && Shown("Stone2"));
         Assert.False(Shown("LevelupPanel"));
         Run("UI ConvertPress", "Stone2 OnTriggerEnter stone");
         Assert.True(Shown("LevelupPanel"));
