@@ -114,7 +114,7 @@ public static class Game
         var missing = words.Take(3).Where((w, i) => i != 1 && GameObject.Find(w) == null).FirstOrDefault();
         if (missing != null)
             Console.WriteLine("no active object named " + missing);
-        else
+        else if (words.Length > 1)
             GameObject.Find(words[0]).SendMessage(words[1], words.Length > 2 ? GameObject.Find(words[2]).GetComponent<Collider>() : null);
     }
 
