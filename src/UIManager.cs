@@ -87,7 +87,7 @@ public class UIManager : EventManager
 
         OnLevelUpEvent.AddListener((UnityAction)delegate
         {
-            GameManager.Instance.LevelCompleted = GameManager.Instance.CurrentLevel;
+            GameManager.Instance.LevelCompleted = Mathf.Max(PlayerPrefs.GetInt("LevelCompleted"), GameManager.Instance.CurrentLevel);
             // PlayerPrefs keeps the completed level across app restarts.
             PlayerPrefs.SetInt("LevelCompleted", GameManager.Instance.LevelCompleted);
             SoundManager.Instance.PauseBackGround(AudioClipsSource.Instance._BackGroundMusicGP);
@@ -175,6 +175,7 @@ public class UIManager : EventManager
     {
       // Starts the stone form and locks the button. The overlay fill set to 1 here is what
       // TimerConvertBtn drains.
+      _convertCheck = false;
       Player.GetComponent<PlayerManager>().Convert2Stone();
       ConvertBtn.transform.GetComponent<Button>().enabled = false;
       ConvertBtn.transform.GetChild(0).transform.gameObject.GetComponent<Image>().fillAmount = 1;
@@ -190,6 +191,7 @@ public class UIManager : EventManager
         {
             _convertCheck = true;
             Player.GetComponent<PlayerManager>().Convert2Man();
+            ConvertBtn.transform.GetComponent<Button>().enabled = true;
 
 
         }

@@ -1,4 +1,4 @@
-// The start: builds the level scene on the engine's stand-in and plays it from typed commands.
+// The start: builds the level scene and plays it from typed commands.
 using System;
 using System.Linq;
 using SWS;

@@ -1,5 +1,4 @@
-// Stand-in for DOTween (DG.Tweening): DOScale with SetUpdate, SetEase(Ease.OutBounce) and OnComplete,
-// advanced each frame by the player loop.
+// Stand-in for DOTween (DG.Tweening): DOScale tweens, advanced each frame by the player loop.
 using System;
 using UnityEngine;
 

@@ -43,7 +43,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => active;
 
-        // Every object not kept by DontDestroyOnLoad is unloaded; no scene file is read.
         public static void LoadScene(string sceneName)
         {
             foreach (var g in GameObject.All.ToArray())

@@ -139,6 +139,7 @@ public struct Vector3
 public static class Mathf
 {
     public static int FloorToInt(float f) => (int)MathF.Floor(f);
+    public static int Max(int a, int b) => Math.Max(a, b);
 }
 
 public static class Time
@@ -206,8 +207,6 @@ public class Renderer : Component
     public Material material = new Material();
 }
 
-// The player loop: Start once, then Update, for each enabled behaviour of an active object; then
-// the coroutines and tweens that are due.
 public static class Engine
 {
     internal static List<Func<bool>> Ticks = new List<Func<bool>>();
@@ -233,7 +232,6 @@ public static class Engine
                 Ticks.Remove(tick);
     }
 
-    // A coroutine runs to its first yield at once; WaitForSeconds counts scaled time, a bare yield one frame.
     internal static void Run(MonoBehaviour owner, IEnumerator routine)
     {
         if (!routine.MoveNext())

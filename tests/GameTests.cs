@@ -74,11 +74,14 @@ public class GameTests
     [InlineData(10, false)]
     public void LevelUpSavesTheLevelAndShowsThePanel(int level, bool next)
     {
+        PlayerPrefs.SetInt("LevelCompleted", 0);
         var log = Play(level, "UI ObjectiveOKButton", "UI LevelUp");
         Assert.Equal(level, PlayerPrefs.GetInt("LevelCompleted"));
         Assert.False(Music.isPlaying || Shown("MiniMap") || Time.timeScale > 0);
         Assert.Equal(next, Shown("Next"));
         Assert.Contains("sound: LevelPass\nad: interstitial", log);
+        Play(3, "UI LevelUp");
+        Assert.Equal(level, PlayerPrefs.GetInt("LevelCompleted"));
     }
 
     [Fact]
@@ -143,6 +146,8 @@ public class GameTests
         Assert.True(Shown("stone") && !Shown("man"));
         Run("wait 0.1");
         Assert.True(Shown("man") && !Shown("stone") && overlay.fillAmount <= 0.01f);
+        Run("UI ConvertPress", "wait 24");
+        Assert.True(Shown("man") && UI.ConvertBtn.GetComponent<Button>().enabled);
     }
 
     [Theory]
