@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Events;
 
 /// <summary>
 /// Connects the level's events to panels, sound, ads and time scale, and holds the handlers for the
@@ -54,12 +53,12 @@ public class UIManager : EventManager
         // OnStoneCollectedEvent.
         stones =GamePlayManager.Instance.GamePlayLevelSetup[Currentlevel].Stones.Length;
 
-        OnGamePauseEvent.AddListener((UnityAction)delegate
+        OnGamePauseEvent.AddListener(delegate
         {
             Time.timeScale = 0;
         }
         );
-        OnPlayerPowerLossEvent.AddListener((UnityAction)delegate
+        OnPlayerPowerLossEvent.AddListener(delegate
         {
             // Each hit removes a tenth of the bar. Game over fires while about a tenth still
             // shows, not when the bar is empty.
@@ -72,7 +71,7 @@ public class UIManager : EventManager
 
             }
         );
-        OnGameOverEvent.AddListener((UnityAction)delegate
+        OnGameOverEvent.AddListener(delegate
         {
             MiniMap.SetActive(false);
             GameOverPanel.SetActive(true);
@@ -85,7 +84,7 @@ public class UIManager : EventManager
         }
        );
 
-        OnLevelUpEvent.AddListener((UnityAction)delegate
+        OnLevelUpEvent.AddListener(delegate
         {
             GameManager.Instance.LevelCompleted = Mathf.Max(PlayerPrefs.GetInt("LevelCompleted"), GameManager.Instance.CurrentLevel);
             // PlayerPrefs keeps the completed level across app restarts.
@@ -97,7 +96,7 @@ public class UIManager : EventManager
             LevelupPanel.SetActive(true);
             if (GameManager.Instance.CurrentLevel == 10)
             {
-                LevelupPanel.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.SetActive(false);
+                LevelupPanel.transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
             }
             
             MidatixMonetization.instance.ShowInterstitialMediation();
@@ -106,7 +105,7 @@ public class UIManager : EventManager
         }
        );
 
-        OnStoneCollectedEvent.AddListener((UnityAction)delegate
+        OnStoneCollectedEvent.AddListener(delegate
         {
             stones--;
             // In a level with no stones, the count starts at 0 and drops below it, so this check
@@ -177,8 +176,8 @@ public class UIManager : EventManager
       // TimerConvertBtn drains.
       _convertCheck = false;
       Player.GetComponent<PlayerManager>().Convert2Stone();
-      ConvertBtn.transform.GetComponent<Button>().enabled = false;
-      ConvertBtn.transform.GetChild(0).transform.gameObject.GetComponent<Image>().fillAmount = 1;
+      ConvertBtn.GetComponent<Button>().enabled = false;
+      ConvertBtn.transform.GetChild(0).GetComponent<Image>().fillAmount = 1;
     }
 
     public IEnumerator TimerConvertBtn()
@@ -186,12 +185,12 @@ public class UIManager : EventManager
         // Each pass removes 0.00083 of the fill and waits at least one frame, so going from 1 to
         // 0.01 takes about 1190 passes.
         yield return new WaitForSeconds(0.00083f);
-        ConvertBtn.transform.GetChild(0).transform.gameObject.GetComponent<Image>().fillAmount -= 0.00083f;
-        if(ConvertBtn.transform.GetChild(0).transform.gameObject.GetComponent<Image>().fillAmount <= 0.01f)
+        ConvertBtn.transform.GetChild(0).GetComponent<Image>().fillAmount -= 0.00083f;
+        if(ConvertBtn.transform.GetChild(0).GetComponent<Image>().fillAmount <= 0.01f)
         {
             _convertCheck = true;
             Player.GetComponent<PlayerManager>().Convert2Man();
-            ConvertBtn.transform.GetComponent<Button>().enabled = true;
+            ConvertBtn.GetComponent<Button>().enabled = true;
 
 
         }
@@ -227,7 +226,7 @@ public class UIManager : EventManager
         SoundManager.Instance.PlayEffect(AudioClipsSource.Instance._ButtonPressed);
         // SetUpdate(true) lets the popup animate even though the pause event has just set
         // timeScale to 0.
-        PausePanel.transform.GetChild(0).transform.DOScale(1, .5f).SetUpdate(true).SetEase(Ease.OutBounce);
+        PausePanel.transform.GetChild(0).DOScale(1, .5f).SetUpdate(true).SetEase(Ease.OutBounce);
         MidatixMonetization.instance.ShowInterstitialMediation();
 
     }
@@ -253,7 +252,7 @@ public class UIManager : EventManager
         // Time is restored before the tween starts, because this tween has no SetUpdate(true) and
         // would not advance at timeScale 0.
         Time.timeScale = 1;
-        PausePanel.transform.GetChild(0).transform.DOScale(0, .5f).SetEase(Ease.OutBounce).OnComplete(() =>
+        PausePanel.transform.GetChild(0).DOScale(0, .5f).SetEase(Ease.OutBounce).OnComplete(() =>
         {
             PausePanel.SetActive(false);
             MiniMap.SetActive(true);
