@@ -58,7 +58,7 @@ public class TimerScript : MonoBehaviour {
         mins = Mathf.FloorToInt(timeLeft / 60);
         secs = Mathf.FloorToInt(timeLeft % 60);
 
-        text.GetComponent<Text>().text = (string.Format("{0:00}", mins) + ":" + string.Format("{0:00}", secs));
+        text.text = string.Format("{0:00}", mins) + ":" + string.Format("{0:00}", secs);
 
  
     }
