@@ -6,7 +6,7 @@ public class TrafficAIScript : MonoBehaviour {
     public  GameObject ParentObject;
  
     public float RotationSpeed = 10f;
-    bool StopTyres = true;
+    bool RotateTyres = true;
 
     // Use this for initialization
     void Start () {
@@ -23,7 +23,7 @@ public class TrafficAIScript : MonoBehaviour {
         {
             ParentObject.GetComponent<SWS.splineMove>().Pause(0f);
 
-            StopTyres = false ;
+            RotateTyres = false;
         }
         
     }
@@ -34,7 +34,7 @@ public class TrafficAIScript : MonoBehaviour {
         {
             ParentObject.GetComponent<SWS.splineMove>().Resume();
 
-            StopTyres = true;
+            RotateTyres = true;
         }
             
     }
@@ -43,7 +43,7 @@ public class TrafficAIScript : MonoBehaviour {
     void Update () {
 
         // When true, every tyre turns RotationSpeed degrees about its local x axis each frame.
-        if (StopTyres)
+        if (RotateTyres)
         {
             for (int i = 0; i < Tyres.Length; i++)
             {

@@ -33,7 +33,7 @@ public class UIManager : EventManager
     public GameObject MiniMap;
     public GameObject ConvertBtn;
 
-    int Currentlevel;
+    int levelIndex;
 
     public GameObject Timer;
 
@@ -48,10 +48,10 @@ public class UIManager : EventManager
     {
         // Levels are numbered from 1, while the setup and Objectives arrays start at 0, so level 1
         // reads index 0.
-        Currentlevel = GameManager.Instance.CurrentLevel - 1;
+        levelIndex = GameManager.Instance.CurrentLevel - 1;
         // The level ends when this count reaches zero. Each stone reports itself once through
         // OnStoneCollectedEvent.
-        stones =GamePlayManager.Instance.GamePlayLevelSetup[Currentlevel].Stones.Length;
+        stones =GamePlayManager.Instance.GamePlayLevelSetup[levelIndex].Stones.Length;
 
         OnGamePauseEvent.AddListener(delegate
         {
@@ -119,7 +119,7 @@ public class UIManager : EventManager
       );
 
         SoundManager.Instance.StopbackGroundMusic();
-        InstructionText.text = Objectives[Currentlevel];
+        InstructionText.text = Objectives[levelIndex];
         GpManager.LevelSetup();
         MiniMap.SetActive(false);
         MidatixMonetization.instance.showBannerAd();
